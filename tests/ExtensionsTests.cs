@@ -181,6 +181,7 @@ namespace Tests
 			Assert.Equal(new Dictionary<string, int> { { "Small", 1 }, { "Large", 4 } }, values);
 			Assert.Throws<ArgumentException>(() => typeof(Person).ToDictionary<int>());
 			Assert.Equal("Very small", Size.Small.GetFriendlyName());
+			Assert.Equal("Large", Size.Large.GetFriendlyName());
 		}
 	}
 }

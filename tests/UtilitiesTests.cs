@@ -1,3 +1,4 @@
+using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Reflection;
@@ -72,6 +73,7 @@ namespace Tests
 			string salt = Security.GenerateSalt(32);
 			Assert.NotEmpty(salt);
 			Assert.NotEqual(salt, Security.GenerateSalt(32));
+			Assert.Equal(32, Convert.FromBase64String(salt).Length);
 		}
 	}
 }

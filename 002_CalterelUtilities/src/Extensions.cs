@@ -258,7 +258,7 @@ namespace Calterel.Utilities
 			    int i = 0;
 			    for (; i < matches.Count && i < parts.Length; i++)
 			    {
-				    if (formatString.IndexOf(matches[i].Value) < formatString.IndexOf(parts[i]))
+				    if (matches[i].Index < formatString.IndexOf(parts[i]))
 				    {
 					    // Add control, then split. This WAS a '{0} blah' string.
 					    span.Controls.Add(controls[i]);
@@ -362,7 +362,7 @@ namespace Calterel.Utilities
 			    .Where(f => (int)f.fi.GetValue(e) == Convert.ToInt32(e) && f.fn != null)
 			    .Select(o => o.fn);
 			    var val = q.SingleOrDefault();
-			    return ((FriendlyNameAttribute)val).Value;
+			    return val == null ? e.ToString() : ((FriendlyNameAttribute)val).Value;
 		    }
 	    }
     }

@@ -51,12 +51,12 @@ namespace Calterel.Utilities
 
         public static string GenerateSalt(int saltStrength)
         {
-          // QUOTE
+          // based on
           // http://stackoverflow.com/questions/223928/any-viable-salt-generation-example-in-c
           byte[] salt = new byte[saltStrength];
           System.Security.Cryptography.RandomNumberGenerator.Create().GetBytes(salt);
 
-          return System.Text.Encoding.Default.GetString(salt);
+          return Convert.ToBase64String(salt);
         }
 	}
 }

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 
 namespace Calterel.Utilities
 {
@@ -37,6 +38,7 @@ namespace Calterel.Utilities
 	    /// </summary>
 	    /// <typeparam name="TAttribute"></typeparam>
 	    /// <returns></returns>
+	    [MethodImpl(MethodImplOptions.NoInlining)]
 	    public static TAttribute[] GetAttributes<TAttribute>()
 	    {
 		    return GetAttributes<TAttribute>(Assembly.GetCallingAssembly());
