@@ -113,7 +113,7 @@ namespace Calterel.Utilities
 			    where TAs : class
 		    {
 			    TAs a = (o as TAs);
-			    if (null == a) return null as TAs;
+			    if (null == a) return null;
 			    else return a;
 		    }
 

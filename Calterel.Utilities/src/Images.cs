@@ -22,15 +22,15 @@ namespace Calterel.Utilities
 
 		public static Image ConvertToImage(Byte[] bytes)
 		{
-			Image jpegBytes;
+			Image image;
 			// The image reads from its stream for as long as it lives, so the stream stays open with it.
 			MemoryStream stream = new MemoryStream(bytes, 0, bytes.Length);
 			// Write the byte[] in to MemoryStream
 			stream.Write(bytes, 0, bytes.Length);
 			// Create the Image form the MemoryStream
-			jpegBytes = Image.FromStream(stream, false, true);
+			image = Image.FromStream(stream, false, true);
 
-			return jpegBytes;
+			return image;
 		}
 	}
 }
