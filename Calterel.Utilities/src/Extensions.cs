@@ -353,7 +353,6 @@ namespace Calterel.Utilities
 		    public static string GetFriendlyName<TEnum>(this TEnum e)
 		    {
 			    var fields = e.GetType().GetFields();
-			    var bits = new SimpleBitVector32<TEnum>(e);
 			    var q = fields.Select(field => new
 			    {
 				    fi = field,
